@@ -84,6 +84,9 @@ public class SaveGame : MonoBehaviour
             player.cafeComLeite = PlayerPrefs.GetInt("CafecomLeite");
         }
 
+        // Every save writes idSkin back, so it is read in every scene (0 when never saved).
+        player.idSkin = PlayerPrefs.GetInt("Skin");
+
         // Only build index 1 has Char and Char2. idSkin indexes both texture lists, so each list
         // needs an entry for every skin id or this throws.
         if (SceneManager.GetActiveScene().buildIndex == 1)

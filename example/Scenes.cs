@@ -27,7 +27,7 @@ public static class Scenes
     static GameObject Child(string name, GameObject parent, float x = 0, float y = 0)
     {
         GameObject child = new GameObject(name) { transform = { position = new Vector3(x, y, 0) } };
-        child.transform.SetParent(parent?.transform);
+        child.transform.SetParent(parent.transform);
         return child;
     }
 

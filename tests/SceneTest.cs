@@ -42,13 +42,4 @@ public abstract class SceneTest
         Find("Canvas").SendMessage(panel);
         Engine.Frame();
     }
-
-    /// <summary>Waits for the quick-time button and taps it, then the second one the ball asks for.</summary>
-    protected static void TapBoth()
-    {
-        Engine.Run(1.6f);
-        Find("QuickTimeButton(Clone)").SendMessage("chamaAnimation");
-        Find("Bola").SendMessage("spawnQuickTimeButton");
-        Find("QuickTimeButton(Clone)").SendMessage("chamaAnimation");
-    }
 }

@@ -170,6 +170,8 @@ namespace UnityEngine
             return copy;
         }
 
+        internal void Call(string method) => Call(method, new object[0], out _);
+
         internal bool Call(string method, object[] args, out object result)
         {
             result = null;
@@ -366,8 +368,7 @@ namespace UnityEngine
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Touch> touches = new List<Touch>();
         static readonly List<GameObject> doomed = new List<GameObject>();
-        static readonly Dictionary<string, Scene> scenes = new Dictionary<string, Scene>();
-        static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        static readonly Dictionary<string, (Scene scene, Action build)> scenes = new Dictionary<string, (Scene, Action)>();
         internal static Scene activeScene;
         static string pendingScene;
         static bool inFrame;
@@ -381,8 +382,7 @@ namespace UnityEngine
         /// <summary>LoadScene(name) destroys the loaded scene's objects, then calls build.</summary>
         public static void AddScene(string name, int buildIndex, Action build)
         {
-            scenes[name] = new Scene(name, buildIndex);
-            builders[name] = build;
+            scenes[name] = (new Scene(name, buildIndex), build);
         }
 
         /// <summary>Puts a touch on the screen for the next frame.</summary>
@@ -407,11 +407,11 @@ namespace UnityEngine
                 foreach (MonoBehaviour behaviour in behaviours.Where(b => Live(b) && !b.started))
                 {
                     behaviour.started = true;
-                    behaviour.Call("Start", new object[0], out _);
+                    behaviour.Call("Start");
                 }
                 foreach (MonoBehaviour behaviour in behaviours)
                 {
-                    if (Live(behaviour) && behaviour.started) behaviour.Call("Update", new object[0], out _);
+                    if (Live(behaviour) && behaviour.started) behaviour.Call("Update");
                 }
                 foreach (Routine routine in routines.ToList())
                 {
@@ -450,7 +450,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in obj.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList())
             {
                 behaviour.awoken = true;
-                behaviour.Call("Awake", new object[0], out _);
+                behaviour.Call("Awake");
             }
             for (int i = 0; i < obj.transform.childCount; i++) Awake(obj.transform.GetChild(i).gameObject);
         }
@@ -469,7 +469,7 @@ namespace UnityEngine
             routines.RemoveAll(r => r.owner.gameObject == obj);
             foreach (MonoBehaviour behaviour in obj.components.OfType<MonoBehaviour>().Where(b => b.awoken))
             {
-                behaviour.Call("OnDestroy", new object[0], out _);
+                behaviour.Call("OnDestroy");
             }
             while (obj.transform.childCount > 0)
             {
@@ -491,8 +491,8 @@ namespace UnityEngine
             pendingScene = null;
             foreach (GameObject obj in objects.ToList()) Remove(obj);
             routines.Clear();
-            activeScene = scenes[sceneName];
-            builders[sceneName]();
+            activeScene = scenes[sceneName].scene;
+            scenes[sceneName].build();
         }
     }
 }

@@ -44,10 +44,10 @@ public class Ads : MonoBehaviour, IUnityAdsListener
 
     public void OnUnityAdsDidFinish(string placementId, ShowResult showResult)
     {
-        if (showResult == ShowResult.Finished)
+        if (showResult == ShowResult.Finished && placementId == myPlacementId)
         {
-            // Only id 0 pays coins. It adds valorRecompensa, refreshes the HUD and saves the new
-            // total.
+            // Only a rewarded video of id 0 pays coins. It adds valorRecompensa, refreshes the HUD and
+            // saves the new total.
             switch (id)
             {
                 case 0:

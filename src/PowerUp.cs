@@ -22,7 +22,7 @@ public class PowerUp : MonoBehaviour
         }
 
         //PowerUp 2
-        if (Random.Range(1, 20) == 1 || Random.Range(1, 20) == 6 || Random.Range(1, 20) == 20)
+        if (Random.Range(1, 20) == 1 || Random.Range(1, 20) == 6 || Random.Range(1, 21) == 20)
             Instantiate(powerUps[1], new Vector3(Random.Range(spawnMinX, spawnMaxX), Random.Range(spawnMinY, spawnMaxY), spawnZ), transform.rotation);
 
     }

@@ -49,7 +49,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void RewardedVideo_FinishedPaysCoinsAndInterstitialHasNoPlacement()
+    public void RewardedVideo_FinishedPaysCoinsAndInterstitialWithoutPlacementPaysNothing()
     {
         PlayerPrefs.SetInt("Coins", 5);
         Load("House");
@@ -59,6 +59,7 @@ public class JobTests : SceneTest
         Assert.Equal(("105", 105), (Get<TextMeshProUGUI>("CoinsHud").text, PlayerPrefs.GetInt("Coins")));
         Find("Canvas").SendMessage("DisplayInterstitialADS");
         Advertisement.RemoveListener(viewer);
+        Assert.Equal(("105", 105), (Get<TextMeshProUGUI>("CoinsHud").text, PlayerPrefs.GetInt("Coins")));
         Assert.Equal(new[] { "rewardedVideo", null }, viewer.started);
     }
 

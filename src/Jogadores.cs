@@ -43,7 +43,7 @@ public class Jogadores : MonoBehaviour
         
         // The new ball is renamed "Bola" because other scripts look it up by that exact name and
         // Instantiate adds "(Clone)".
-        Instantiate((GameObject)ballprefab, GameObject.Find("LocalSpawn").transform.position, GameObject.Find("LocalSpawn").transform.rotation).name = "Bola";
+        Instantiate(ballprefab, GameObject.Find("LocalSpawn").transform.position, GameObject.Find("LocalSpawn").transform.rotation).name = "Bola";
         effects.GetComponent<Effects>().feedback(0);
     }
 

@@ -26,7 +26,7 @@ public class SaveGame : MonoBehaviour
         player.score += newGols;
         player.coins += newCoins;
         player.cafeComLeite = newCafecomLeite;
-        SavePrayerProgress();
+        SavePlayerProgress();
     }
 
     public void submitAds(int newCoins)
@@ -34,7 +34,7 @@ public class SaveGame : MonoBehaviour
         // Sets the coin total rather than adding to it, so the caller passes the whole new
         // balance.
         player.coins = newCoins;
-        SavePrayerProgress();
+        SavePlayerProgress();
     }
 
     public void submitDatesPlayerAfterBuy(int newCoins, int newCafecomLeite, int skin, string tagBuy)
@@ -59,7 +59,7 @@ public class SaveGame : MonoBehaviour
                 break;
         }
 
-        SavePrayerProgress();
+        SavePlayerProgress();
     }
 
     #region PlayerPrefs
@@ -112,7 +112,7 @@ public class SaveGame : MonoBehaviour
         }
     }
 
-    private void SavePrayerProgress()
+    private void SavePlayerProgress()
     {
         // All four keys are written on every save, so one submit also rewrites the values it did
         // not change.

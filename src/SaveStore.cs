@@ -42,21 +42,19 @@ public class SaveStore : MonoBehaviour
 
     private void loadStore()
     {
+        for (int i = 0; i <= produtos.Count - 1; i++)
         {
-            for (int i = 0; i <= produtos.Count - 1; i++)
+            // Only the price key is tested. Both keys are always written together, so the ads
+            // key is present too. Products without saved data keep their scene text.
+            if (PlayerPrefs.HasKey("Price " + produtos[i].name))
             {
-                // Only the price key is tested. Both keys are always written together, so the ads
-                // key is present too. Products without saved data keep their scene text.
-                if (PlayerPrefs.HasKey("Price " + produtos[i].name))
-                {
-                    print("test");
-                    produtos[i].GetComponent<ButtonBuy>().price = PlayerPrefs.GetInt("Price " + produtos[i].name);
-                    produtos[i].GetComponent<ButtonBuy>().numberAds = PlayerPrefs.GetInt("Ads " + produtos[i].name);
+                print("test");
+                produtos[i].GetComponent<ButtonBuy>().price = PlayerPrefs.GetInt("Price " + produtos[i].name);
+                produtos[i].GetComponent<ButtonBuy>().numberAds = PlayerPrefs.GetInt("Ads " + produtos[i].name);
 
-                    produtos[i].GetComponent<ButtonBuy>().coinUI.text = produtos[i].GetComponent<ButtonBuy>().price + "";
-                    produtos[i].GetComponent<ButtonBuy>().adsUI.text = produtos[i].GetComponent<ButtonBuy>().numberAds + "";
-                   
-                }
+                produtos[i].GetComponent<ButtonBuy>().coinUI.text = produtos[i].GetComponent<ButtonBuy>().price + "";
+                produtos[i].GetComponent<ButtonBuy>().adsUI.text = produtos[i].GetComponent<ButtonBuy>().numberAds + "";
+               
             }
         }
     }

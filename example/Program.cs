@@ -1,5 +1,5 @@
 // The start: plays the engine's part. It registers House and SampleScene, loads House as Unity does at
-// launch, and plays one session through every job of shared/JOBS.md as a player and the engine
+// launch, and plays one session through everything the game offers, as a player and the engine
 // would, printing after each step what the screen shows and what PlayerPrefs holds.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// One short test for each job of shared/JOBS.md, in its order.
+// One short test for each thing the game offers a player, in the order a session meets them.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
